@@ -404,11 +404,11 @@ namespace unixtodosw
 
          System.IO.StreamWriter objStream;
 
-         objStream = new System.IO.StreamWriter("ewd.bat");
-
          arrExtension = Strings.Split(TextBoxExtension.Text, " ", -1, CompareMethod.Binary);
          
          Filelist = System.IO.Directory.GetFiles(TextBoxIN.Text);
+
+         objStream = new System.IO.StreamWriter("ewd.bat");
          
          iIndex = 0;
 

@@ -47,6 +47,8 @@ namespace unixtodosw
          {
             Application.DoEvents();
          }
+         form.TextBoxIN.Text = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+         Assert.Throws<DirectoryNotFoundException>(() => form.ButtonConvert.PerformClick());
          form.ButtonClose.PerformClick();
          Assert.True(form.IsDisposed);
          Assert.Equal("", File.ReadAllText("ewd.bat"));
