@@ -416,14 +416,14 @@ namespace unixtodosw
          {
 
             sIn = Q;
-            strChack = Q.Substring(Q.Length - 3);
+            strChack = System.IO.Path.GetExtension(Q);
             strChack = strChack.ToLower();
 
             if (String.CompareOrdinal(TextBoxExtension.Text,"ALL")!=0)
             {
                 foreach (string ex in arrExtension)
                 {
-                    strFext = ex;
+                    strFext = "." + ex.ToLower();
 
                     a = String.Compare(strFext, strChack);
 
