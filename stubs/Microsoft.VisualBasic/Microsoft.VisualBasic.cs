@@ -1,8 +1,10 @@
 // Stand-in for the Visual Basic runtime (Microsoft.VisualBasic.dll), which Mono on Linux
 // ships only as a reference assembly. It holds the members that UnixToDos calls; the batch
-// file that Shell is given runs under /bin/sh, in the place of cmd.exe.
+// file that Shell is given runs under /bin/sh, in the place of cmd.exe, with %% read as %
+// and $, ` and \ kept as they stand, as cmd reads them.
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Windows.Forms;
 
 namespace Microsoft.VisualBasic
@@ -45,9 +47,14 @@ namespace Microsoft.VisualBasic
       /// </summary>
       public static int Shell(string PathName, AppWinStyle Style, bool Wait, int Timeout)
       {
-         ProcessStartInfo info = new ProcessStartInfo("/bin/sh", PathName);
+         ProcessStartInfo info = new ProcessStartInfo("/bin/sh");
          info.UseShellExecute = false;
+         info.RedirectStandardInput = true;
          Process p = Process.Start(info);
+         using (StreamWriter script = new StreamWriter(p.StandardInput.BaseStream))
+         {
+            script.Write(File.ReadAllText(PathName).Replace("\\", "\\\\").Replace("$", "\\$").Replace("`", "\\`").Replace("%%", "%"));
+         }
          if (Wait && p.WaitForExit(Timeout))
          {
             return 0;

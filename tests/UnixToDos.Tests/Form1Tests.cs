@@ -60,6 +60,7 @@ namespace unixtodosw
          string dir = FolderOfUnixFiles();
          File.WriteAllText(Path.Combine(dir, "d.cs"), "1\n2\n");
          File.WriteAllText(Path.Combine(dir, "etxt"), "1\n2\n");
+         File.WriteAllText(Path.Combine(dir, "50%.txt"), "1\n2\n");
          using (Form1 form = new Form1())
          {
             form.Show();
@@ -69,10 +70,11 @@ namespace unixtodosw
             Assert.Equal("Done.", form.LabelStatus.Text);
             string[] lines = File.ReadAllLines("ewd.bat");
             Array.Sort(lines);
-            Assert.Equal(new string[] { "unix2dos \"" + Path.Combine(dir, "a.txt") + "\"", "unix2dos \"" + Path.Combine(dir, "b.log") + "\"", "unix2dos \"" + Path.Combine(dir, "d.cs") + "\"" }, lines);
+            Assert.Equal(new string[] { "unix2dos \"" + Path.Combine(dir, "50%%.txt") + "\"", "unix2dos \"" + Path.Combine(dir, "a.txt") + "\"", "unix2dos \"" + Path.Combine(dir, "b.log") + "\"", "unix2dos \"" + Path.Combine(dir, "d.cs") + "\"" }, lines);
          }
          Assert.Equal("1\r\n2\r\n", File.ReadAllText(Path.Combine(dir, "a.txt")));
          Assert.Equal("1\r\n2\r\n", File.ReadAllText(Path.Combine(dir, "b.log")));
+         Assert.Equal("1\r\n2\r\n", File.ReadAllText(Path.Combine(dir, "50%.txt")));
          Assert.Equal("1\n2\n", File.ReadAllText(Path.Combine(dir, "c.dat")));
          Assert.Equal("1\n2\n", File.ReadAllText(Path.Combine(dir, "etxt")));
       }
