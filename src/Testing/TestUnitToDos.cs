@@ -101,12 +101,12 @@ namespace unixtodosw
          {
             if (this._ButtonAbout != null)
             {
-               this._ButtonAbout.Click -= new System.EventHandler(this.ButtonAbout_Click_1);
+               this._ButtonAbout.Click -= new System.EventHandler(this.ButtonAbout_Click);
             }
             this._ButtonAbout = value;
             if (this._ButtonAbout != null)
             {
-               this._ButtonAbout.Click += new System.EventHandler(this.ButtonAbout_Click_1);
+               this._ButtonAbout.Click += new System.EventHandler(this.ButtonAbout_Click);
             }
          }
       }
@@ -465,7 +465,7 @@ namespace unixtodosw
          return "\"" + value.Replace("%", "%%") + "\"";
       }
 
-      private void ButtonAbout_Click_1(object sender, System.EventArgs e)
+      private void ButtonAbout_Click(object sender, System.EventArgs e)
       {
          string strCopyright;
          strCopyright = "Batch unix to Dos" + Environment.NewLine + "text file conversion" + Environment.NewLine + "utility." + Environment.NewLine + Environment.NewLine;
