@@ -397,7 +397,7 @@ namespace unixtodosw
         
 
          int iRetVal, a, iIndex;
-         string strChack, strOUT, strFext;
+         string strCheck, strOUT, strFext;
          string [] Filelist;
          string [] arrExtension;
          string sIn;
@@ -416,8 +416,8 @@ namespace unixtodosw
          {
 
             sIn = Q;
-            strChack = System.IO.Path.GetExtension(Q);
-            strChack = strChack.ToLower();
+            strCheck = System.IO.Path.GetExtension(Q);
+            strCheck = strCheck.ToLower();
 
             if (String.CompareOrdinal(TextBoxExtension.Text,"ALL")!=0)
             {
@@ -425,7 +425,7 @@ namespace unixtodosw
                 {
                     strFext = "." + ex.ToLower();
 
-                    a = String.Compare(strFext, strChack);
+                    a = String.Compare(strFext, strCheck);
 
                     if(a == 0) 
                     {
