@@ -396,11 +396,10 @@ namespace unixtodosw
          LabelStatus.Text = "Working...";
         
 
-         int iRetVal, a, iIndex;
+         int iIndex;
          string strCheck, strOUT, strFext;
          string [] Filelist;
          string [] arrExtension;
-         string sIn;
 
          System.IO.StreamWriter objStream;
 
@@ -412,11 +411,10 @@ namespace unixtodosw
          
          iIndex = 0;
 
-         foreach (string Q in Filelist)
+         foreach (string sIn in Filelist)
          {
 
-            sIn = Q;
-            strCheck = System.IO.Path.GetExtension(Q);
+            strCheck = System.IO.Path.GetExtension(sIn);
             strCheck = strCheck.ToLower();
 
             if (String.CompareOrdinal(TextBoxExtension.Text,"ALL")!=0)
@@ -425,9 +423,7 @@ namespace unixtodosw
                 {
                     strFext = "." + ex.ToLower();
 
-                    a = String.Compare(strFext, strCheck);
-
-                    if(a == 0) 
+                    if(String.Compare(strFext, strCheck) == 0)
                     {
                         objStream.WriteLine("unix2dos " + QuoteBatchArgument(sIn));
                         iIndex += 1;
@@ -449,7 +445,7 @@ namespace unixtodosw
                            
          if(iIndex > 0)
          {
-            iRetVal = Interaction.Shell("ewd.bat", AppWinStyle.MinimizedNoFocus, true, -1);
+            Interaction.Shell("ewd.bat", AppWinStyle.MinimizedNoFocus, true, -1);
             
          }
 
