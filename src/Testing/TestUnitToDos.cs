@@ -251,10 +251,8 @@ namespace unixtodosw
       {
          if (disposing)
          {
-            System.IO.StreamWriter t;
             //emptying temporary batch file
-            t = new System.IO.StreamWriter("ewd.bat");
-            t.Close();
+            new System.IO.StreamWriter("ewd.bat").Close();
             if (this.components != null)
             {
                this.components.Dispose();
@@ -478,8 +476,7 @@ namespace unixtodosw
 
       private void ButtonClose_Click(object sender, System.EventArgs e)
       {
-         Form F = Form.ActiveForm;
-         F.Close();
+         Form.ActiveForm.Close();
       }
 
       private void Label1_Click(object sender, System.EventArgs e)
