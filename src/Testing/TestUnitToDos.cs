@@ -443,7 +443,7 @@ namespace unixtodosw
                            
          if(iIndex > 0)
          {
-            Interaction.Shell("ewd.bat", AppWinStyle.MinimizedNoFocus, true, -1);
+            Interaction.Shell("ewd.bat", AppWinStyle.MinimizedNoFocus, true, System.Threading.Timeout.Infinite);
             
          }
 
